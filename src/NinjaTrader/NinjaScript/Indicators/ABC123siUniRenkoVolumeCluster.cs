@@ -355,8 +355,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                     {
                         nClusterCount = nMaxVolumeClusterLength;
                     }
-                    double nAverage = nSumPullBack / nPullBackAverage;
-                    nSumPullBack = Convert.ToInt16(nAverage);
+                    nSumPullBack = Convert.ToInt16(nSumPullBack / nPullBackAverage);
                     Draw.TextFixed(this, "tempwe", "Average: " + nSumPullBack, TextPosition.BottomRight);
 
                     if (nPullbackCount == nPullBackAverage)
@@ -380,7 +379,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             }
             else
             {
-                double nPullbackTicks = 0;
+                int nPullbackTicks = 0;
                 if (bCandleGreen)
                 {
                 	if (Close[0] < dPullbackPrice)
@@ -403,7 +402,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                 if (bShowPullbackLiveLine)
                     Draw.HorizontalLine(this, "Pullback", dPullbackPrice, bRetraceColor, DashStyleHelper.Dash, nRetraceLiveLineWidth);
                 if (bShowPullbackLiveText)
-                    Draw.Text(this, "PPrice", false, (int)nPullbackTicks+"", 1, dPullbackPrice, 10, bRetraceColor, myFont1, TextAlignment.Center, Brushes.Transparent, Brushes.Transparent, 0);
+                    Draw.Text(this, "PPrice", false, nPullbackTicks+"", 1, dPullbackPrice, 10, bRetraceColor, myFont1, TextAlignment.Center, Brushes.Transparent, Brushes.Transparent, 0);
             }
 
         }
