@@ -205,12 +205,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                     }
                     //Find highest value on prior bar
                     double dTempPrice = 0;
-                    long iTempVolum = 0;
+                    long lTempVolume = 0;
                     for (int i = 0; i < volumeList.Count; i++)
                     {
-                        if (iTempVolum < volumeList[i].AskVolume)
+                        if (lTempVolume < volumeList[i].AskVolume)
                         {
-                            iTempVolum = volumeList[i].AskVolume;
+                            lTempVolume = volumeList[i].AskVolume;
                             dTempPrice = volumeList[i].AskPrice;
                         }
                     }
@@ -249,7 +249,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 
                     #region ShowVolumeBar Drawing
                     if (bShowVolumeBar)
-                        Draw.Text(this, "Price" + nVolumeCount, false, iTempVolum + "", 1, dTempPrice, 10, bVolumeBarColor, myFont, TextAlignment.Center, Brushes.Transparent, Brushes.Transparent, 0, DashStyleHelper.Solid, 1);
+                        Draw.Text(this, "Price" + nVolumeCount, false, lTempVolume + "", 1, dTempPrice, 10, bVolumeBarColor, myFont, TextAlignment.Center, Brushes.Transparent, Brushes.Transparent, 0, DashStyleHelper.Solid, 1);
                     #endregion
                     
                     ClusterPrice[1] = dTempPrice;
@@ -266,12 +266,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                 {
                     #region ShowVolume Drawing
                     double dTempPrice = 0;
-                    long iTempVolum = 0;
+                    long lTempVolume = 0;
                     for (int i = 0; i < volumeList.Count; i++)
                     {
-                        if (iTempVolum < volumeList[i].AskVolume)
+                        if (lTempVolume < volumeList[i].AskVolume)
                         {
-                            iTempVolum = volumeList[i].AskVolume;
+                            lTempVolume = volumeList[i].AskVolume;
                             dTempPrice = volumeList[i].AskPrice;
                         }
                     }
@@ -283,7 +283,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                         }
 
                         if (bShowVolume)
-                            Draw.Text(this, "Pricer", false, iTempVolum + "", 0, dTempPrice, 10, bVolumeLineColor, myFont, TextAlignment.Center, Brushes.Transparent, Brushes.Transparent, 0, DashStyleHelper.Solid, 1);
+                            Draw.Text(this, "Pricer", false, lTempVolume + "", 0, dTempPrice, 10, bVolumeLineColor, myFont, TextAlignment.Center, Brushes.Transparent, Brushes.Transparent, 0, DashStyleHelper.Solid, 1);
                     }
                     #endregion              
                 }
